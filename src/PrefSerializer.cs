@@ -20,6 +20,8 @@ public class PrefSerializer : MonoBehaviour {
 						if(val[i] != ' ')
 							cell.notes.Add (val[i] - '0');
 					}
+					// Reassigned so the notes setter writes the restored notes to the label.
+					cell.notes = cell.notes;
 				}
 			}
 			
