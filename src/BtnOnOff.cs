@@ -47,7 +47,8 @@ public class BtnOnOff : UnityEngine.MonoBehaviour
         if (this.controlType == BtnOnOff.ControlType.Music || this.controlType == BtnOnOff.ControlType.SoundEffects || this.controlType == BtnOnOff.ControlType.UseAutoSelect)
         {
             this.isOn = true;
-            NGUITools.soundVolume = 1f;
+            // Only the SoundEffects switch owns the volume; the others would undo its saved off.
+            if (this.controlType == BtnOnOff.ControlType.SoundEffects) NGUITools.soundVolume = 1f;
         }
     }
     private void OnEnable()
