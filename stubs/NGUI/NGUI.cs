@@ -184,7 +184,18 @@ public static class UICamera
         UIButton button = go == null ? null : go.GetComponent<UIButton>();
         if (go == null || button != null && !button.isEnabled) return false;
         go.SendMessage("OnClick");
-        if (button != null) foreach (Action action in button.onClick.ToArray()) action();
+        if (button == null) return true;
+        foreach (Action action in button.onClick.ToArray())
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Exception in a tap on " + name + ": " + e);
+            }
+        }
         return true;
     }
 }
