@@ -25,6 +25,8 @@ public static class Program
     public static void Start(string prefsFile)
     {
         Engine.Reset(prefsFile);
+        NGUITools.soundVolume = 1f;
+        DialogManager.Instance.Close();
         Engine.sceneBuilder = Scenes.Build;
         Engine.LoadLevel(0);
         Engine.Run(1.5f);

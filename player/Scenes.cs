@@ -53,11 +53,9 @@ public static class Scenes
         return tween;
     }
 
-    static TweenPosition Slide(Component on, float toX)
+    static void Slide(Component on, float toX)
     {
-        TweenPosition tp = Tween<TweenPosition>(on, 0.25f);
-        tp.to = new Vector3(toX, 0f, 0f);
-        return tp;
+        Tween<TweenPosition>(on, 0.25f).to = new Vector3(toX, 0f, 0f);
     }
 
     // The game's texts of GameData shown as labels named after them: "scoreText" -> "Score".

@@ -32,15 +32,10 @@ public static class View
     {
         List<string> keys = new List<string>(), shown = new List<string>(), labels = new List<string>();
         sb.AppendLine("== " + screen.name);
-        foreach (Transform child in Children(screen)) Walk(child.gameObject, sb, keys, shown, labels);
+        foreach (Transform child in screen.transform.children) Walk(child.gameObject, sb, keys, shown, labels);
         if (shown.Count > 0) sb.AppendLine("shown: " + string.Join(" ", shown));
         if (keys.Count > 0) sb.AppendLine("keys: " + string.Join(" ", keys));
         foreach (string label in labels) sb.AppendLine(label);
-    }
-
-    static List<Transform> Children(GameObject go)
-    {
-        return new List<Transform>(go.GetComponentsInChildren<Transform>(true)).FindAll(t => t.parent == go.transform);
     }
 
     static void Walk(GameObject go, StringBuilder sb, List<string> keys, List<string> shown, List<string> labels)
@@ -61,7 +56,7 @@ public static class View
         }
         if (label != null && label.text != "") labels.Add(go.name + ": " + label.text.Replace("\n", " "));
         else if (go.GetComponent<UIWidget>() != null && !BoundText(go)) shown.Add(go.name);
-        foreach (Transform child in Children(go)) Walk(child.gameObject, sb, keys, shown, labels);
+        foreach (Transform child in go.transform.children) Walk(child.gameObject, sb, keys, shown, labels);
     }
 
     // A label bound to an empty text shows nothing.
@@ -81,7 +76,7 @@ public static class View
         if (go.GetComponent<NoteButton>() != null && label.color.g > 0.9f) key += "(on)";
         if (go.GetComponent<BtnOnOff>() != null)
             return key + (go.GetComponentInChildren<TweenPosition>().transform.localPosition.x > 0f ? ":on" : ":off");
-        foreach (Transform child in Children(go))
+        foreach (Transform child in go.transform.children)
         {
             if (child.GetComponent<UISprite>() != null && UICamera.IsDrawn(child.gameObject)) key += "[" + child.name + "]";
         }

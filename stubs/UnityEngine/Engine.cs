@@ -32,8 +32,6 @@ namespace UnityEngine
             Input.down.Clear();
             Input.up.Clear();
             Application.internetReachability = NetworkReachability.NotReachable;
-            NGUITools.soundVolume = 1f;
-            DialogManager.Instance.Close();
             PlayerPrefs.Open(prefsFile);
         }
 
