@@ -553,7 +553,7 @@ public class GameController : MonoBehaviour {
         // Clears the level so canResume becomes false after a finished game.
         Board.inst.boardState = Dealer.Level.None;
 
-		paused = false;
+		paused = true;
 
         TweenPosition tpMenu = menuWidget.GetComponent<TweenPosition>();
         TweenPosition tpMode = modeWidget.GetComponent<TweenPosition>();
