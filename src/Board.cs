@@ -17,12 +17,10 @@ public class Board : UnityEngine.MonoBehaviour
     {
         Board.inst = this;
         // Passing true includes inactive children, so every cell registers itself into cells.
-        Cell[] componentsInChildren = base.GetComponentsInChildren<Cell>(true);
-        Cell[] array = componentsInChildren;
-        for (int i = 0; i < array.Length; i++)
+        Cell[] children = base.GetComponentsInChildren<Cell>(true);
+        for (int i = 0; i < children.Length; i++)
         {
-            Cell cell = array[i];
-            cell.InitOwn();
+            children[i].InitOwn();
         }
         this.boardState = Dealer.Level.None;
     }
@@ -58,7 +56,6 @@ public class Board : UnityEngine.MonoBehaviour
                 {
                     if (this.autoSelectSame)
                     {
-                        this.autoSelectSame = true;
                         List<Cell> allDigitCells = this.GetAllDigitCells(this._curCell.digit);
                         foreach (Cell current in allDigitCells)
                         {
@@ -69,20 +66,16 @@ public class Board : UnityEngine.MonoBehaviour
                 else
                 {
                     Cell[] rowCells = this.GetRowCells(this._curCell.row);
-                    Cell[] array = rowCells;
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < rowCells.Length; i++)
                     {
-                        Cell cell = array[i];
                         // focus only lights cells that are selected or locked, so unlocked peers
                         // stay dark.
-                        cell.focus = true;
+                        rowCells[i].focus = true;
                     }
                     Cell[] colCells = this.GetColCells(this._curCell.col);
-                    Cell[] array2 = colCells;
-                    for (int j = 0; j < array2.Length; j++)
+                    for (int j = 0; j < colCells.Length; j++)
                     {
-                        Cell cell2 = array2[j];
-                        cell2.focus = true;
+                        colCells[j].focus = true;
                     }
                 }
             }
@@ -113,14 +106,14 @@ public class Board : UnityEngine.MonoBehaviour
     public Cell[] GetRegionCells(int row, int col)
     {
         // Integer division snaps to the block corner, e.g. row 7 -> 6, col 4 -> 3.
-        int num = row / 3 * 3;
-        int num2 = col / 3 * 3;
+        int startRow = row / 3 * 3;
+        int startCol = col / 3 * 3;
         Cell[] array = new Cell[9];
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 3; j++)
             {
-                array[i * 3 + j] = this.cells[num + i, num2 + j];
+                array[i * 3 + j] = this.cells[startRow + i, startCol + j];
             }
         }
         return array;
@@ -131,26 +124,26 @@ public class Board : UnityEngine.MonoBehaviour
     public Cell[] GetAllexclusiveCells(int row, int col)
     {
         Cell[] array = new Cell[20];
-        int num = row / 3 * 3;
-        int num2 = col / 3 * 3;
-        int num3 = 0;
+        int startRow = row / 3 * 3;
+        int startCol = col / 3 * 3;
+        int count = 0;
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 3; j++)
             {
                 // i*3+j runs 0..8, covering one full row and column index each.
-                int num4 = i * 3 + j;
-                if (num4 != row)
+                int index = i * 3 + j;
+                if (index != row)
                 {
-                    array[num3++] = this.cells[num4, col];
+                    array[count++] = this.cells[index, col];
                 }
-                if (num4 != col)
+                if (index != col)
                 {
-                    array[num3++] = this.cells[row, num4];
+                    array[count++] = this.cells[row, index];
                 }
-                if (num + i != row && num2 + j != col)
+                if (startRow + i != row && startCol + j != col)
                 {
-                    array[num3++] = this.cells[num + i, num2 + j];
+                    array[count++] = this.cells[startRow + i, startCol + j];
                 }
             }
         }
@@ -182,8 +175,7 @@ public class Board : UnityEngine.MonoBehaviour
             {
                 if (!this.cells[i, j].locked)
                 {
-                    NGUIDebug.Log(new object[]
-                    {"Cell Position [Row, Col] => ["+i+", "+j+"] --- >  STATUS => "+this.cells[i, j].locked});
+                    NGUIDebug.Log("Cell Position [Row, Col] => ["+i+", "+j+"] --- >  STATUS => "+this.cells[i, j].locked);
                     return false;
                 }
             }

@@ -26,9 +26,9 @@ public class Cell : UnityEngine.MonoBehaviour
     public void InitOwn()
     {
         string name = base.gameObject.name;
-        int num = name.Length;
-        this.row = int.Parse(name.Substring(num - 2, 1)) - 1;
-        this.col = int.Parse(name.Substring(num - 1, 1)) - 1;
+        int length = name.Length;
+        this.row = int.Parse(name.Substring(length - 2, 1)) - 1;
+        this.col = int.Parse(name.Substring(length - 1, 1)) - 1;
         Board.inst.cells[this.row, this.col] = this;
         this.Init();
     }
@@ -79,12 +79,12 @@ public class Cell : UnityEngine.MonoBehaviour
                 this._notes = value;
                 // Up to 4 notes go two per line, more go three per line, e.g. 1,2,3,4,5 ->
                 // "123\n45".
-                int num = (this._notes.Count <= 4) ? 2 : 3;
+                int perLine = (this._notes.Count <= 4) ? 2 : 3;
                 string text = string.Empty;
                 for (int i = 0; i < this._notes.Count; i++)
                 {
                     text += this._notes[i];
-                    if (i % num == num - 1 && i != this._notes.Count - 1)
+                    if (i % perLine == perLine - 1 && i != this._notes.Count - 1)
                     {
                         text += "\n";
                     }
@@ -141,8 +141,8 @@ public class Cell : UnityEngine.MonoBehaviour
         {
             this._locked = value;
             // Only digits 1..9 count as a given; the raised button look follows the same flag.
-            bool flag = this._locked && this.digit > 0 && this.digit < 10;
-            if (flag)
+            bool given = this._locked && this.digit > 0 && this.digit < 10;
+            if (given)
             {
                 this.labelDigit.enabled = true;
                 this.labelNotes.enabled = false;
@@ -153,7 +153,7 @@ public class Cell : UnityEngine.MonoBehaviour
                 this.labelDigit.enabled = false;
                 this.labelNotes.enabled = true;
             }
-            this.buttonLike.enabled = flag;
+            this.buttonLike.enabled = given;
         }
     }
     private void OnClick()

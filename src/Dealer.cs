@@ -20,27 +20,24 @@ public class Dealer : UnityEngine.MonoBehaviour
     private void Start()
     {
         Dealer.inst = this;
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < this.puzzles.Length; i++)
         {
             this.puzzles[i] = new List<byte[,]>();
             UnityEngine.TextAsset textAsset = UnityEngine.Resources.Load<UnityEngine.TextAsset>(this.levelDataNames[i]);
-            int num = 0;
-            byte[,] array = new byte[9, 9];
+            int count = 0;
+            byte[,] puzzle = new byte[9, 9];
             // Each file is raw bytes, 81 per puzzle in row order; trailing bytes short of 81 are
             // dropped.
             byte[] bytes = textAsset.bytes;
             for (int j = 0; j < bytes.Length; j++)
             {
-                byte b = bytes[j];
-                int num2 = num / 9;
-                int num3 = num % 9;
-                array[num2, num3] = b;
-                num++;
-                if (num == 81)
+                puzzle[count / 9, count % 9] = bytes[j];
+                count++;
+                if (count == 81)
                 {
                     // Cloned because the same array is reused for the next puzzle.
-                    this.puzzles[i].Add((byte[,])array.Clone());
-                    num = 0;
+                    this.puzzles[i].Add((byte[,])puzzle.Clone());
+                    count = 0;
                 }
             }
         }
@@ -51,9 +48,9 @@ public class Dealer : UnityEngine.MonoBehaviour
     /// </summary>
     public void Deal(Dealer.Level level)
     {
-        int num = (int)level;
-        int index = UnityEngine.Random.Range(0, 1000) % this.puzzles[num].Count;
-        byte[,] array = this.puzzles[num][index];
+        int levelIndex = (int)level;
+        int index = UnityEngine.Random.Range(0, 1000) % this.puzzles[levelIndex].Count;
+        byte[,] puzzle = this.puzzles[levelIndex][index];
         for (int i = 0; i < 9; i++)
         {
             for (int j = 0; j < 9; j++)
@@ -64,14 +61,14 @@ public class Dealer : UnityEngine.MonoBehaviour
                 cell.Init();
                 // Values above 9 are hidden cells holding value - 10, e.g. 13 -> hidden 3; 0..9
                 // are shown as given.
-                if (array[i, j] > 9)
+                if (puzzle[i, j] > 9)
                 {
-                    cell.digit = (int)(array[i, j] - 10);
+                    cell.digit = puzzle[i, j] - 10;
                     cell.locked = false;
                 }
                 else
                 {
-                    cell.digit = (int)array[i, j];
+                    cell.digit = puzzle[i, j];
                     cell.locked = true;
                 }
             }

@@ -15,12 +15,9 @@ public class DigitButton : UnityEngine.MonoBehaviour
         Cell curCell = Board.inst.curCell;
         if (curCell)
         {
-            NGUIDebug.Log(new object[]
-            {"Current Cell Clicked : "+ curCell.name});
-            NGUIDebug.Log(new object[]
-            {"Digit : "+this.digit});
-            NGUIDebug.Log(new object[]
-            {"Current Digit : "+curCell.digit});
+            NGUIDebug.Log("Current Cell Clicked : "+ curCell.name);
+            NGUIDebug.Log("Digit : "+this.digit);
+            NGUIDebug.Log("Current Digit : "+curCell.digit);
         }
         // No selection or a locked cell shows information instead of checking a guess.
         if (!curCell || curCell.locked)
