@@ -338,9 +338,9 @@ public class GameController : MonoBehaviour {
     	
     	hintIcon.SetActive( false );
     	
-    	int numLocked = 0;
-    	int numLocked2 = 0;
-    	int numLocked3 = 0;
+    	int numLockedInRow = 0;
+    	int numLockedInColumn = 0;
+    	int numLockedInRegion = 0;
     	
     	Cell[] cells = board.GetRowCells(Board.inst.curCell.row);
     	
@@ -348,7 +348,7 @@ public class GameController : MonoBehaviour {
     	{
     		if(cell.locked==true)
     		{
-    			numLocked++;
+    			numLockedInRow++;
     		}
     	}
     	
@@ -359,7 +359,7 @@ public class GameController : MonoBehaviour {
     	{
     		if(cell.locked==true)
     		{
-    			numLocked2++;
+    			numLockedInColumn++;
     		}
     	}
     	
@@ -370,14 +370,14 @@ public class GameController : MonoBehaviour {
     	{
     		if(cell.locked==true)
     		{
-    			numLocked3++;
+    			numLockedInRegion++;
     		}
     	}
     	
     	
     	// A count of 8 locked means the current cell, not yet locked at this point, is the ninth
     	// and completes its row, column or region.
-    	if(numLocked == 8 || numLocked2 == 8 || numLocked3 == 8)
+    	if(numLockedInRow == 8 || numLockedInColumn == 8 || numLockedInRegion == 8)
     	{
     		NGUITools.PlaySound(oneSetComplete);
     	}
@@ -388,20 +388,20 @@ public class GameController : MonoBehaviour {
 		}
     	
         // The cell is locked only after the set counts above, so they must stay before this line.
-        Cell cell2 = Board.inst.curCell;
+        Cell solvedCell = Board.inst.curCell;
         
 		Board.inst.autoSelectSame = focusSame;
-        cell2.locked = true;
-        Board.inst.curCell = cell2;
+        solvedCell.locked = true;
+        Board.inst.curCell = solvedCell;
         
         // Once all nine cells of a digit exist, that digit's button is hidden; NewGame shows every
         // button again.
-        if(Board.inst.GetAllDigitCells(cell2.digit).Count==9)
+        if(Board.inst.GetAllDigitCells(solvedCell.digit).Count==9)
         {
         	DigitButton[] digits = playScreen.GetComponentsInChildren<DigitButton>(true) ;
         	foreach(DigitButton digit in digits)
         	{	
-        		if(digit.digit == cell2.digit)
+        		if(digit.digit == solvedCell.digit)
         		{
 					digit.gameObject.SetActive(false);		
         		}

@@ -257,7 +257,7 @@ public class GameData : MonoBehaviour
 		}
 		
 		// update easy best score.. if it's better
-		if(score > easyBestScore && (int)Board.inst.boardState==0)		
+		if(score > easyBestScore && Board.inst.boardState==Dealer.Level.Easy)		
 		{
 			easyBestScore = score;
 		}
