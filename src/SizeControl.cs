@@ -10,8 +10,8 @@ public class SizeControl : MonoBehaviour {
 	void Start () {
 		// Canvas height is widened only on screens narrower than the reference ratio; wider ones
 		// keep the reference height.
-		float normalAspectRatio = (float) GameData.normalWidth / (float) GameData.normalHeight;
-		float currentAspectRatio = (float) Screen.width / (float) Screen.height;
+		float normalAspectRatio = (float) GameData.normalWidth / GameData.normalHeight;
+		float currentAspectRatio = (float) Screen.width / Screen.height;
 		
 		float manualHeight = GameData.normalHeight;
 
@@ -26,8 +26,8 @@ public class SizeControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Repeats the Start computation every frame so rotation or resizing is picked up.
-		float targetRatio = (float) GameData.normalWidth / (float) GameData.normalHeight;
-		float screenRatio = (float) Screen.width / (float) Screen.height;
+		float targetRatio = (float) GameData.normalWidth / GameData.normalHeight;
+		float screenRatio = (float) Screen.width / Screen.height;
 		
 		float height = GameData.normalHeight;
 		
