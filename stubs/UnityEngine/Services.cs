@@ -101,11 +101,8 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static void LoadLevel(int level) { Engine.pendingLevel = level; }
 
-        public static void Quit()
-        {
-            PlayerPrefs.Save();
-            Engine.quit = true;
-        }
+        // Ends the start's loop, which then saves the settings.
+        public static void Quit() { Engine.quit = true; }
     }
 
     public static class Debug
